@@ -1,0 +1,12 @@
+namespace UnityStandardAssets.ImageEffects
+{
+    /// <summary>
+    /// Auto is the first member and so the default.
+    /// </summary>
+    public enum allowHDRBloomMode
+    {
+        Auto,
+        On,
+        Off
+    }
+}
