@@ -163,7 +163,7 @@ public class FishCaughtPanel : UiManager
 		switch( mSelectedButton.name )
 		{
 		case "KeepButton":
-            if (FishingHandler.instance.GetCurrentGeneratedFishObject().GetComponent<FishHandler>()._AquariumType == AquariumType.Aquariumone)
+            if (FishingHandler.instance.GetCurrentGeneratedFishObject().GetComponent<FishHandler>()._AquariumType == AquariumType.Type1)
             {
                 // The last slot being filled means all five are taken, because fish fill the first
                 // empty slot in order.
@@ -414,7 +414,7 @@ public class FishCaughtPanel : UiManager
 
             if (PlayerPrefs.GetInt("ObjectiveTypeofFish" + (int)FishingEnvironmentHandler.instance._eFishingEnvironment + lNewFish.name) == 1)
             {
-                if (PlayerPrefs.GetInt("CountType" + (int)FishingEnvironmentHandler.instance._eFishingEnvironment + lNewFish.name) > PlayerPrefs.GetInt("CurrentMaxCountType" + (int)FishingEnvironmentHandler.instance._eFishingEnvironment + lNewFish.name))
+                if (PlayerPrefs.GetInt("CountType" + (int)FishingEnvironmentHandler.instance._eFishingEnvironment + lNewFish.name) >= PlayerPrefs.GetInt("CurrentMaxCountType" + (int)FishingEnvironmentHandler.instance._eFishingEnvironment + lNewFish.name))
                 {
                     PlayerPrefs.SetInt("CollectObjectIndicator" + (int)FishingEnvironmentHandler.instance._eFishingEnvironment, 1);
                 }

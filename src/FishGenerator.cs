@@ -1,10 +1,7 @@
 using System;
-using ArchimedsLab.FishingMath;
-using ArchimedsLab.FishingMath.EditorCode;
 using UnityEngine;
 using Random = UnityEngine.Random;
 using System.Collections.Generic;
-using ArchimedsLab.FishingMath.Enums;
 using Object = System.Object;
 
 /// <summary>

@@ -5,15 +5,6 @@ using System.Collections.Generic;
 
 
 using CAnimationFramework.CAction;
-public enum eFishingState
-{
-
-    Idle,
-    Fishing,
-    Tired,
-    Picked
-
-}
 
 //main class which does all the fishing operations like reducing, increasing distance and also controlls fish movements
 public class FishingHandler : MonoBehaviour
@@ -297,7 +288,7 @@ public class FishingHandler : MonoBehaviour
         _LineTension = mLineTension;
 
         //fish strenght calculation
-        if (sFishGenerator.GetCurrentFishHandler().GetComponent<FishHandler>()._FishType == FishType.Fish)
+        if (sFishGenerator.GetCurrentFishHandler().GetComponent<FishHandler>()._FishType == eFishType.Fish)
         {
             // Fish over weight 10 drain strength as if they weighed 10. Lighter fish drain faster,
             // and a weight of 0 would divide by zero.
@@ -382,7 +373,7 @@ public class FishingHandler : MonoBehaviour
             _LineTension = 1;
 
         }
-        if (sFishGenerator.GetCurrentFishHandler().GetComponent<FishHandler>()._FishType == FishType.Fish)
+        if (sFishGenerator.GetCurrentFishHandler().GetComponent<FishHandler>()._FishType == eFishType.Fish)
         {
             // Slack lets the fish recover 0.1 strength per call, up to the 1000 cap.
             _FishStrength += .1f;
@@ -447,7 +438,7 @@ public class FishingHandler : MonoBehaviour
         mFishMovementAction.Stop();
         // Clip index 9 in the audio handler's list is the one played on a catch.
         AudioHandler.Instace.GetComponent<AudioSource>().PlayOneShot(AudioHandler.Instace._Clips[9]);
-        if (GetCurrentGeneratedFishObject().GetComponent<FishHandler>()._FishType == FishType.Fish)
+        if (GetCurrentGeneratedFishObject().GetComponent<FishHandler>()._FishType == eFishType.Fish)
             GuiHandler.instance.LoadFishCollectedScreen();
         else
             GuiHandler.instance.LoadObjectCollectedScreen();

@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using ArchimedsLab;
-using ArchimedsLab.FishingMath;
 using CAnimationFramework.CAction;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ArchimedsLab.FishingMath;
 
 /// <summary>
 /// Pulls a thin line from the rod to the flying hook, with a short chain of spring-jointed bodies

@@ -199,16 +199,17 @@ public class GameHandler : MonoBehaviour {
 
     public void ZoomInCamera()
     {
+        sCameraController.StartCameraZoom(1);
     }
 
     public void ZoomOutSlow()
     {
-
-
+        sCameraController.StartCameraZoom(2);
     }
 
     public void ZoomOutCamera()
     {
+        sCameraController.StartCameraZoom(3);
     }
 
     void OnApplicationQuit()

@@ -1,9 +1,7 @@
 using System.Linq;
-using CAnimationFramework.Easing;
 using UnityEngine;
 using CAnimationFramework.CAction;
 using UnityEngine.UI;
-using ArchimedsLab;
 
 [System.Serializable]
 public class CastUiElements

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using ArchimedsLab.Fishing;
 using System;
 using System.Collections.Generic;
 
@@ -157,7 +156,7 @@ public class ObjectiveHandler : UiManager
             for (int i = MinLenght; i < FishGenerator._Insatnce._Environments[(int)FishingEnvironmentHandler.instance._eFishingEnvironment]._FishesList.Count; i++)
             {
                 // Only normal fish without a SpecialFishHandler get a card.
-                if (FishGenerator._Insatnce._Environments[(int)FishingEnvironmentHandler.instance._eFishingEnvironment]._FishesList[i].Fish.GetComponent<FishHandler>()._FishType == FishHandler.eFishType.NormalFish)
+                if (FishGenerator._Insatnce._Environments[(int)FishingEnvironmentHandler.instance._eFishingEnvironment]._FishesList[i].Fish.GetComponent<FishHandler>()._FishType == eFishType.Fish)
                 {
                     if (FishGenerator._Insatnce._Environments[(int)FishingEnvironmentHandler.instance._eFishingEnvironment]._FishesList[i].Fish.GetComponent<SpecialFishHandler>() == null)
                     {
@@ -211,8 +210,7 @@ public class ObjectiveHandler : UiManager
                             FishGenerator._Insatnce._Environments[(int)FishingEnvironmentHandler.instance._eFishingEnvironment]._FishesList[i].ObjectiveFish.name)
                         {
 
-                            // This check indexes the fish list by j, not by the matched i.
-                            if (FishGenerator._Insatnce._Environments[(int)FishingEnvironmentHandler.instance._eFishingEnvironment]._FishesList[j].Fish.GetComponent<SpecialFishHandler>() == null)
+                            if (FishGenerator._Insatnce._Environments[(int)FishingEnvironmentHandler.instance._eFishingEnvironment]._FishesList[i].Fish.GetComponent<SpecialFishHandler>() == null)
                             {
                              
                                 GameObject button = Instantiate(buttonPrefab);
