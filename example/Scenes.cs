@@ -413,7 +413,6 @@ public static class Scenes
         Transform t = play.transform;
 
         GameObject cast = Btn("CastButton", t, script);
-        cast.GetComponent<Button>().interactable = false;
         AudioSource reelSound = cast.AddComponent<AudioSource>();
         reelSound.clip = Art<AudioClip>("ReelSpin");
         ReelController reel = cast.AddComponent<ReelController>();

@@ -46,16 +46,20 @@ public abstract class Game : IDisposable
 
     protected static string Wait(float seconds) => "wait " + seconds.ToString(CultureInfo.InvariantCulture);
 
-    /// <summary>From the menu to a spot, then a cast whose power bar has run for the given time, and the bite.</summary>
+    /// <summary>From the menu to a spot, then a cast and the bite.</summary>
     protected string CastAt(string spot, float power = 0.1f)
     {
-        return Do("tap PlayButton", "wait 1", "tap " + spot, "wait 1", Cast(power));
+        return Do("tap PlayButton", "wait 1", "tap " + spot, "wait 1") + Cast(power);
     }
 
-    /// <summary>At the game screen: a cast and the wait for the bite (at most 9 s after the landing).</summary>
+    /// <summary>At the game screen: a cast whose power bar has run for the given time, then the wait for the bite.</summary>
     protected string Cast(float power = 0.1f)
     {
-        return Do("tap CastButton", Wait(power), "tap CastButton", "wait 12");
+        int mark = Mark();
+        Do("tap CastButton", Wait(power), "tap CastButton");
+        for (int i = 0; i < 30 && !Since(mark).Contains("vibrate"); i++)
+            Do("wait 0.5");
+        return Since(mark);
     }
 
     /// <summary>Reels and lets go in turns until the fish is landed or lost, then lets the next screen open.</summary>

@@ -1,0 +1,132 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class PlayTests : Game
+{
+    void GoFishing() => Do("tap PlayButton", "wait 1", "tap Pond", "wait 1");
+
+    static string Cards(string shown) =>
+        string.Join(",", shown.Split('\n').Where(l => l.StartsWith("text FishName: ")).Select(l => l.Substring(15)));
+
+    /// <summary>Objectives again after Home, the map and the spot (a scene reload).</summary>
+    string Reopen(string spot) => Do("tap GoBack", "wait 1", "tap PauseButton", "wait 1", "tap Home", "wait 1",
+        "tap " + spot, "wait 1", "tap ObjectivesButton", "wait 1", "look");
+
+    /// <summary>A cast that waits only for the bite: after the tutorial an unreeled fish swims off.</summary>
+    void Bite()
+    {
+        string shown = Do("tap CastButton", "wait 0.2", "tap CastButton");
+        for (int i = 0; i < 30 && !shown.Contains("vibrate"); i++)
+            shown += Do("wait 0.5");
+    }
+
+    static void AwayFor(TimeSpan time)
+    {
+        PlayerPrefs.SetString("OfflineTimer", DateTime.Now.Subtract(time).ToBinary().ToString());
+        PlayerPrefs.SetFloat("CurrentTime", 300);
+    }
+
+    [Fact]
+    public void PauseResumesOrGoesHomeToTheMap()
+    {
+        Start();
+        GoFishing();
+        Assert.Contains("screen: PauseCanvas", Do("tap PauseButton", "wait 1", "look"));
+        Assert.Contains("screen: GamePlayCanvas", Do("tap Resume", "wait 1", "look"));
+        Assert.Contains("screen: PauseCanvas", Do("key escape", "wait 1", "look"));
+        string home = Do("tap Home", "wait 1", "look");
+        Assert.Contains("scene: Fishing", home);
+        Assert.Contains("screen: MapSelectionCanvas", home);
+        Assert.DoesNotContain("screen: GamePlayCanvas", home);
+    }
+
+    [Fact]
+    public void ObjectivesListTheSpotsFishAndCollectingPaysAndMovesTheCardLast()
+    {
+        Start();
+        PlayerPrefs.SetInt("CurrentLevel", 20);
+        PlayerPrefs.SetInt("DeepSea", 1);
+        GoFishing();
+        Assert.Equal("Bluegill,Yellow Perch", Cards(Do("tap ObjectivesButton", "wait 1", "look")));
+        Assert.Equal("Yellow Perch,Bluegill", Cards(Do("tap GetCoins", "wait 0.5", "look")));
+        Assert.Equal(150, Pref("Coins"));
+        Assert.Equal("Yellow Perch,Bluegill", Cards(Reopen("Pond")));
+        Assert.Equal("Yellowfin Tuna,Blue Marlin", Cards(Reopen("DeepSea")));
+    }
+
+    [Fact]
+    public void WithNoHooksAVideoGivesOneAndTimeAwayRefillsThem()
+    {
+        Start();
+        PlayerPrefs.SetInt("FirstlaunchHookCount", 1);
+        PlayerPrefs.SetInt("HookCount", 0);
+        GoFishing();
+        string shown = Do("tap CastButton", "wait 3", "look");
+        Assert.DoesNotContain("sound: Splash", shown);
+        Assert.Contains("text HookCount: 0", shown);
+        Assert.Contains("button VideoButton", shown);
+        Assert.Contains("ad: Show_Video_Ads", Do("tap VideoButton"));
+        Assert.Equal(1, Pref("HookCount"));
+        Do("pause");
+        AwayFor(TimeSpan.FromMinutes(11));
+        Assert.Contains("text HookCount: 3", Do("resume", "wait 1", "look"));
+        Do("pause");
+        AwayFor(TimeSpan.FromHours(5));
+        Assert.Contains("text HookCount: 15", Do("resume", "wait 1", "look"));
+        Assert.Equal(15, Pref("HookCount"));
+    }
+
+    [Fact]
+    public void ACatchWithCoinsAndLevelOffersTheNextSpot()
+    {
+        Start();
+        PlayerPrefs.SetInt("CurrentLevel", 5);
+        PlayerPrefs.SetInt("Coins", 150);
+        GoFishing();
+        Cast();
+        Land();
+        string offer = Do("tap KeepButton", "wait 1", "look");
+        Assert.Contains("screen: GamePlayCanvas", offer);
+        Assert.Contains("text Message: you have sufficient coins to unlock Lake !", offer);
+        string closed = Do("tap Close", "wait 1", "look");
+        Assert.DoesNotContain("unlock Lake", closed);
+        Assert.Contains("screen: GamePlayCanvas", closed);
+        Bite();
+        Land();
+        Assert.Contains("unlock Lake", Do("tap ReleaseButton", "wait 2", "look"));
+        string map = Do("tap GotoMap", "wait 1", "look");
+        Assert.Contains("scene: Fishing", map);
+        Assert.Contains("screen: MapSelectionCanvas", map);
+    }
+
+    [Fact]
+    public void TheFishBookShowsCaughtFishInColourAndOthersDark()
+    {
+        Start();
+        GoFishing();
+        Cast();
+        Land();
+        Do("quit");
+        Start();
+        Do("tap FishBook", "wait 1");
+        Transform pond = UnityEngine.Object.FindObjectsOfType<FishBookHandler>().Single(b => b.FishEnvironMentId == 0).transform;
+        Transform caught = pond.Find("1"), other = pond.Find("2");
+        Assert.Equal(new Color(1, 1, 1, 1), caught.GetChild(0).GetComponent<Image>().color);
+        Assert.False(caught.Find("Unknown").gameObject.activeSelf);
+        Assert.Equal(1, caught.Find("Name").GetComponent<Text>().color.a);
+        Assert.Equal(new Color(0, 0, 0, 1), other.GetChild(0).GetComponent<Image>().color);
+        Assert.Equal(0, other.Find("Name").GetComponent<Text>().color.a);
+    }
+
+    [Fact]
+    public void GoingToTheBackgroundSchedulesRemindersOnceAndALaunchCancelsThem()
+    {
+        Assert.Contains("notifications cancelled", Start());
+        Assert.Equal(10, Do("pause").Split('\n').Count(l => l.StartsWith("notification: ")));
+        Assert.DoesNotContain("notification: ", Do("resume", "pause"));
+        Assert.Contains("notifications cancelled", Start());
+    }
+}
