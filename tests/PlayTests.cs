@@ -15,14 +15,6 @@ public class PlayTests : Game
     string Reopen(string spot) => Do("tap GoBack", "wait 1", "tap PauseButton", "wait 1", "tap Home", "wait 1",
         "tap " + spot, "wait 1", "tap ObjectivesButton", "wait 1", "look");
 
-    /// <summary>A cast that waits only for the bite: after the tutorial an unreeled fish swims off.</summary>
-    void Bite()
-    {
-        string shown = Do("tap CastButton", "wait 0.2", "tap CastButton");
-        for (int i = 0; i < 30 && !shown.Contains("vibrate"); i++)
-            shown += Do("wait 0.5");
-    }
-
     static void AwayFor(TimeSpan time)
     {
         PlayerPrefs.SetString("OfflineTimer", DateTime.Now.Subtract(time).ToBinary().ToString());
@@ -64,10 +56,11 @@ public class PlayTests : Game
         PlayerPrefs.SetInt("FirstlaunchHookCount", 1);
         PlayerPrefs.SetInt("HookCount", 0);
         GoFishing();
-        string shown = Do("tap CastButton", "wait 3", "look");
-        Assert.DoesNotContain("sound: Splash", shown);
+        string shown = Do("tap CastButton", "look");
+        Assert.Contains("text NoHooksText", shown);
         Assert.Contains("text HookCount: 0", shown);
         Assert.Contains("button VideoButton", shown);
+        Assert.DoesNotContain("sound: Splash", Do("wait 3"));
         Assert.Contains("ad: Show_Video_Ads", Do("tap VideoButton"));
         Assert.Equal(1, Pref("HookCount"));
         Do("pause");
@@ -94,7 +87,7 @@ public class PlayTests : Game
         string closed = Do("tap Close", "wait 1", "look");
         Assert.DoesNotContain("unlock Lake", closed);
         Assert.Contains("screen: GamePlayCanvas", closed);
-        Bite();
+        Cast();
         Land();
         Assert.Contains("unlock Lake", Do("tap ReleaseButton", "wait 2", "look"));
         string map = Do("tap GotoMap", "wait 1", "look");
