@@ -66,7 +66,7 @@ public abstract class Game : IDisposable
     protected string Land()
     {
         int mark = Mark();
-        for (int i = 0; i < 60 && FishingHandler.instance._FishingState != eFishingState.Picked && !Since(mark).Contains("screen: FishEscaped"); i++)
+        for (int i = 0; i < 60 && FishingHandler.instance._FishingState != eFishingState.Picked; i++)
         {
             Do("reel 1", "wait 0.6");
             if (GameObject.Find("FishEscaped") != null)

@@ -1,8 +1,6 @@
 // Stand-in for the Unity engine: UnityEvent, the UI components (Text, Image, Button, Slider, GraphicRaycaster) and the EventSystem.
 using System;
 using System.Collections.Generic;
-using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine.Events
 {
@@ -25,19 +23,7 @@ namespace UnityEngine.Events
         public void Invoke()
         {
             foreach (var p in m_PersistentCalls.ToArray())
-            {
-                if (!p.m_Target) continue;
-                object[] args = (object)p.m_Argument == null ? new object[0] : new object[] { p.m_Argument };
-                for (var t = p.m_Target.GetType(); t != null; t = t.BaseType)
-                {
-                    var m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-                        .FirstOrDefault(x => x.Name == p.m_MethodName && x.GetParameters().Length == args.Length);
-                    if (m == null) continue;
-                    try { m.Invoke(p.m_Target, args); }
-                    catch (TargetInvocationException e) { Host.LogException(e.InnerException); }
-                    break;
-                }
-            }
+                if (p.m_Target) Host.Call(p.m_Target, p.m_MethodName, (object)p.m_Argument == null ? new object[0] : new object[] { p.m_Argument });
             foreach (var c in m_Calls.ToArray())
                 try { c(); } catch (Exception e) { Host.LogException(e); }
         }
