@@ -122,13 +122,18 @@ public static class Player
             }
         }
         foreach (Text text in Object.FindObjectsOfType<Text>())
-            Host.Print("text " + text.name + ": " + text.text);
+        {
+            if (text.color.a > 0)
+                Host.Print("text " + text.name + ": " + text.text);
+        }
         foreach (Button button in Object.FindObjectsOfType<Button>())
             Host.Print("button " + button.name + (button.interactable ? "" : " (off)"));
         foreach (Image image in Object.FindObjectsOfType<Image>())
         {
             if (image.fillAmount < 1)
                 Host.Print("bar " + image.name + ": " + image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture));
+            else if (image.GetComponent<Button>() == null && image.color.a > 0)
+                Host.Print("picture " + image.name + (image.color.r == 0 && image.color.g == 0 && image.color.b == 0 ? " (dark)" : ""));
         }
         foreach (Slider slider in Object.FindObjectsOfType<Slider>())
             Host.Print("bar " + slider.name + ": " + slider.value.ToString("0.00", CultureInfo.InvariantCulture));

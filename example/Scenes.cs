@@ -121,7 +121,10 @@ public static class Scenes
         for (int i = 0; i < 2; i++)
             Make("fish" + (i + 1), tank.transform).AddComponent<fish2>();
         GameObject release = Ui("ReleasePanel", tank.transform);
-        release.AddComponent<releasePanelTransisition>().Content = Ui("Content", release.transform);
+        releasePanelTransisition releaseScript = release.AddComponent<releasePanelTransisition>();
+        releaseScript.Content = Ui("Content", release.transform);
+        foreach (GameObject b in new[] { Btn("Releasebg", release.transform, null), Btn("backGround", tank.transform, null) })
+            b.GetComponent<Button>().onClick.AddPersistentListener(releaseScript, "OnselectedEvent", b);
     }
 
     static void BuildFishing()
@@ -482,6 +485,7 @@ public static class Scenes
         GameObject timer = Ui("Timer", t, false);
         TimerScript timerScript = timer.AddComponent<TimerScript>();
         timerScript.timerText = Label("TimerText", timer.transform, "00:00");
+        timerScript.time = 300;
         GameObject video = Btn("VideoButton", t, null, false);
         video.GetComponent<Button>().onClick.AddListener(() => timerScript.OnselectedEvent(video));
         timerScript.VideoButton = video;

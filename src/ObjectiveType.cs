@@ -74,6 +74,16 @@ public class ObjectiveType : UiManager {
             }
            
         }
+        // Met by FishCaughtPanel's rule: the catch count has reached its target, or the weight was beaten.
+        if (_Objective == Objective.CountType ? PlayerPrefs.GetInt("CountType" + (int)_Fish.GetComponent<fishObjective>()._FishObjectiveEnvironment + _Fish.name) >= PlayerPrefs.GetInt("CurrentMaxCountType" + (int)_Fish.GetComponent<fishObjective>()._FishObjectiveEnvironment + _Fish.name) : PlayerPrefs.GetInt("WeightType" + (int)_Fish.GetComponent<fishObjective>()._FishObjectiveEnvironment + _Fish.name) == 1)
+        {
+            GetcoinsBtn.SetActive(true);
+            PlayerPrefs.SetInt("GetcoinsBtnEnabled" + (int)_Fish.GetComponent<fishObjective>()._FishObjectiveEnvironment + _Fish.name, 1);
+        }
+        else
+        {
+            GetcoinsBtn.SetActive(false);
+        }
         CoinsText.GetComponent<Text>().text = PlayerPrefs.GetInt("CurrentMaxCoinValue" + (int)_Fish.GetComponent<fishObjective>()._FishObjectiveEnvironment + _Fish.name) + " Coins";
     }
 

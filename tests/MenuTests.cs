@@ -8,6 +8,9 @@ public class MenuTests : Game
     {
         Start();
         Assert.Contains("scene: AquariumScene", Do("tap AquariumButton", "wait 2"));
+        // the release panel stays where the background put it, not parked below
+        Do("tap backGround", "wait 0.1");
+        Assert.Equal(new Vector2(0, -400), releasePanelTransisition._Instance.GetComponent<RectTransform>().anchoredPosition);
         Start();
         Assert.Contains("screen: MapSelectionCanvas", Do("tap PlayButton", "wait 1", "look"));
         Assert.Contains("screen: MainMenuCanvas", Do("tap BackButton", "wait 1", "look"));

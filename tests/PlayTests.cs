@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 public class PlayTests : Game
@@ -42,8 +41,13 @@ public class PlayTests : Game
         PlayerPrefs.SetInt("CurrentLevel", 20);
         PlayerPrefs.SetInt("DeepSea", 1);
         GoFishing();
-        Assert.Equal("Bluegill,Yellow Perch", Cards(Do("tap ObjectivesButton", "wait 1", "look")));
-        Assert.Equal("Yellow Perch,Bluegill", Cards(Do("tap GetCoins", "wait 0.5", "look")));
+        string shown = Do("tap ObjectivesButton", "wait 1", "look");
+        Assert.Equal("Bluegill,Yellow Perch", Cards(shown));
+        // Bluegill's count goal has no target before its first catch; Yellow Perch's weight goal is not met
+        Assert.Single(shown.Split('\n'), l => l == "button GetCoins");
+        shown = Do("tap GetCoins", "wait 0.5", "look");
+        Assert.Equal("Yellow Perch,Bluegill", Cards(shown));
+        Assert.DoesNotContain("button GetCoins", shown);
         Assert.Equal(150, Pref("Coins"));
         Assert.Equal("Yellow Perch,Bluegill", Cards(Reopen("Pond")));
         Assert.Equal("Yellowfin Tuna,Blue Marlin", Cards(Reopen("DeepSea")));
@@ -63,9 +67,12 @@ public class PlayTests : Game
         Assert.DoesNotContain("sound: Splash", Do("wait 3"));
         Assert.Contains("ad: Show_Video_Ads", Do("tap VideoButton"));
         Assert.Equal(1, Pref("HookCount"));
+        Cast();
+        Land();
+        Assert.Contains("text HookCount: 0", Do("tap ReleaseButton", "wait 2", "look"));
         Do("pause");
         AwayFor(TimeSpan.FromMinutes(11));
-        Assert.Contains("text HookCount: 3", Do("resume", "wait 1", "look"));
+        Assert.Contains("text HookCount: 2", Do("resume", "wait 1", "look"));
         Do("pause");
         AwayFor(TimeSpan.FromHours(5));
         Assert.Contains("text HookCount: 15", Do("resume", "wait 1", "look"));
@@ -104,14 +111,11 @@ public class PlayTests : Game
         Land();
         Do("quit");
         Start();
-        Do("tap FishBook", "wait 1");
-        Transform pond = UnityEngine.Object.FindObjectsOfType<FishBookHandler>().Single(b => b.FishEnvironMentId == 0).transform;
-        Transform caught = pond.Find("1"), other = pond.Find("2");
-        Assert.Equal(new Color(1, 1, 1, 1), caught.GetChild(0).GetComponent<Image>().color);
-        Assert.False(caught.Find("Unknown").gameObject.activeSelf);
-        Assert.Equal(1, caught.Find("Name").GetComponent<Text>().color.a);
-        Assert.Equal(new Color(0, 0, 0, 1), other.GetChild(0).GetComponent<Image>().color);
-        Assert.Equal(0, other.Find("Name").GetComponent<Text>().color.a);
+        string shown = Do("tap FishBook", "wait 1", "look");
+        // Bluegill, then Yellow Perch with its Unknown mark
+        Assert.Contains("picture Picture\npicture Picture (dark)\npicture Unknown\n", shown);
+        Assert.Contains("text Name: Bluegill", shown);
+        Assert.DoesNotContain("text Name: Yellow Perch", shown);
     }
 
     [Fact]

@@ -130,11 +130,13 @@ public class CatchRuleTests : Game
     }
 
     [Fact]
-    public void ACountObjectiveRaisesTheCollectMarkWhenItReachesItsTarget()
+    public void AnObjectiveRaisesTheCollectMarkAndItsGetCoinsOnceItIsMet()
     {
         Start();
-        foreach (var (key, value) in new[] { ("ObjectiveFish", 1), ("ObjectiveTypeofFish", 1), ("CurrentMaxCountType", 5), ("CountType", 3) })
+        foreach (var (key, value) in new[] { ("ObjectiveFish", 1), ("RandomObject", 1), ("ObjectiveTypeofFish", 1), ("CurrentMaxCountType", 5), ("CountType", 3) })
             PlayerPrefs.SetInt(key + "0Bluegill", value);
+        foreach (var (key, value) in new[] { ("ObjectiveFish", 1), ("RandomObject", 1), ("ObjectiveTypeofFish", 2), ("WeightType", 1) })
+            PlayerPrefs.SetInt(key + "0Yellow_Perch", value);
         Do("tap PlayButton", "wait 1", "tap Pond", "wait 1");
         for (int count = 4; count <= 5; count++)
         {
@@ -145,6 +147,10 @@ public class CatchRuleTests : Game
             Assert.Equal(count == 5 ? 1 : 0, Pref("CollectObjectIndicator0"));
             Do("tap ReleaseButton", "wait 2");
             Assert.Equal(count == 5, GameObject.Find("Collect") != null);
+            // the weight goal is met already, the count goal once it reaches its target
+            Assert.Equal(count == 5 ? 2 : 1, Do("tap ObjectivesButton", "wait 1", "look").Split('\n').Count(l => l == "button GetCoins"));
+            Assert.Equal(count == 5 ? 1 : 0, Pref("GetcoinsBtnEnabled0Bluegill"));
+            Do("tap GoBack", "wait 1");
         }
     }
 }
