@@ -525,8 +525,6 @@ public static class Scenes
         coin.AddComponent<RectTransform>();
         coin.AddComponent<Image>().sprite = Art<Sprite>("Coin");
         script.Coin = coin;
-        if (screen.name != "FishCaughtCanvas")
-            return;
         GameObject stars = Ui("Stars", panel);
         StarsHandler starsScript = stars.AddComponent<StarsHandler>();
         starsScript._Stars = new GameObject[5];

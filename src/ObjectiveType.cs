@@ -102,6 +102,7 @@ public class ObjectiveType : UiManager {
         else if (PlayerPrefs.GetInt("ObjectiveTypeofFish"+ (int)_Fish.GetComponent<fishObjective>()._FishObjectiveEnvironment + _Fish.name) == 2)
         {
             _Objective = Objective.WeightType;
+            _Text.GetComponent<Text>().text = "Catch Fish Weight more than 20lbs";
         }
     }
     int RandomValue;

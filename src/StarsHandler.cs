@@ -9,7 +9,7 @@ public class StarsHandler : MonoBehaviour
 
     public GameObject[] _Stars;
 
-    void Awake()
+    void OnEnable()
     {
         Instance = this;
     }

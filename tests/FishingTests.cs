@@ -73,6 +73,16 @@ public class FishingTests : Game
     }
 
     [Fact]
+    public void AnObjectCaughtOpensTheObjectScreenWithItsStars()
+    {
+        Start(4);
+        PlayerPrefs.SetInt("FirstLaunchFishGeneration", 1);
+        string shown = CastAt("Pond") + Land() + Look();
+        Assert.Contains("screen: Objectcaught\ntext FishName: Old Boot", shown);
+        Assert.Contains("picture Star1", shown);
+    }
+
+    [Fact]
     public void RetryAfterAnEscapeFishesAgainAtTheSameSpot()
     {
         Start();

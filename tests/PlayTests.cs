@@ -7,8 +7,8 @@ public class PlayTests : Game
 {
     void GoFishing() => Do("tap PlayButton", "wait 1", "tap Pond", "wait 1");
 
-    static string Cards(string shown) =>
-        string.Join(",", shown.Split('\n').Where(l => l.StartsWith("text FishName: ")).Select(l => l.Substring(15)));
+    static string Cards(string shown, string label = "FishName") =>
+        string.Join(",", shown.Split('\n').Where(l => l.StartsWith("text " + label + ": ")).Select(l => l.Substring(label.Length + 7)));
 
     /// <summary>Objectives again after Home, the map and the spot (a scene reload).</summary>
     string Reopen(string spot) => Do("tap GoBack", "wait 1", "tap PauseButton", "wait 1", "tap Home", "wait 1",
@@ -49,7 +49,9 @@ public class PlayTests : Game
         Assert.Equal("Yellow Perch,Bluegill", Cards(shown));
         Assert.DoesNotContain("button GetCoins", shown);
         Assert.Equal(150, Pref("Coins"));
-        Assert.Equal("Yellow Perch,Bluegill", Cards(Reopen("Pond")));
+        string reopened = Reopen("Pond");
+        Assert.Equal("Yellow Perch,Bluegill", Cards(reopened));
+        Assert.Equal(Cards(shown, "Goal"), Cards(reopened, "Goal"));
         Assert.Equal("Yellowfin Tuna,Blue Marlin", Cards(Reopen("DeepSea")));
     }
 
