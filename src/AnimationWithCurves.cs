@@ -175,10 +175,16 @@ public class AnimationWithCurves : ActionScript
             mTargetVector.x = _Xcurve.Evaluate(mfValue);
             // Y and Z keep their current offsets, so only X follows the curve and the other axes
             // stay where they are.
-            mTargetVector.y = mT_Transform.position.y - mInitialPos.y;
-            mTargetVector.z = mT_Transform.position.z - mInitialPos.z;
+            Vector3 lPosition = _ConsiderLocalAnimation ? mT_Transform.localPosition : mT_Transform.position;
+            mTargetVector.y = lPosition.y - mInitialPos.y;
+            mTargetVector.z = lPosition.z - mInitialPos.z;
 
-            mT_Transform.position = mInitialPos + mTargetVector;
+            if (!_ConsiderLocalAnimation)
+            {
+                mT_Transform.position = mInitialPos + mTargetVector;
+            }
+            else
+                mT_Transform.localPosition = mInitialPos + mTargetVector;
         }
     }
 

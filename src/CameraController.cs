@@ -75,10 +75,8 @@ public class CameraController : MonoBehaviour {
 		// The step is per frame, not scaled by time, so zoom speed follows the frame rate.
 		mCamera.fieldOfView = Mathf.MoveTowards (mCamera.fieldOfView, mTargetZoomFactor, mSpeedToZoom);
 
-		// mCurrentZoomFactor is only set when a zoom starts, so this stops the component only when
-		// the start value already equals the target. Otherwise it stays enabled after the target
-		// is reached.
-		if (mCurrentZoomFactor == mTargetZoomFactor){
+		// The component stops once the field of view has reached the target.
+		if (mCamera.fieldOfView == mTargetZoomFactor){
 
 			this.enabled = false;
 		}

@@ -59,13 +59,10 @@ public class FishCaughtPanel : UiManager
         }
         else if(AquariumFishes._instance._FishesinAquariyum1.Count == 0)
         {
-            if (AquariumFishes._instance._FishesinAquariyum1[0] == string.Empty)
+            for (int i = 0; i < 5; i++)
             {
-                for (int i = 0; i < 5; i++)
-                {
-                    AquariumFishes._instance._FishesinAquariyum1[i] = string.Empty;
-                    AquariumFishes._instance._WeightOfFishesinAquariyum1[i] = 0;
-                }
+                AquariumFishes._instance._FishesinAquariyum1.Add(string.Empty);
+                AquariumFishes._instance._WeightOfFishesinAquariyum1.Add(0);
             }
      
         }
@@ -87,13 +84,10 @@ public class FishCaughtPanel : UiManager
         }
         else if (AquariumFishes._instance._FishesinAquariyum2.Count == 0)
         {
-            if (AquariumFishes._instance._FishesinAquariyum2[0] == string.Empty)
+            for (int i = 0; i < 5; i++)
             {
-                for (int i = 0; i < 5; i++)
-                {
-                    AquariumFishes._instance._FishesinAquariyum2[i] = string.Empty;
-                    AquariumFishes._instance._WeightOfFishesinAquariyum2[i] = 0;
-                }
+                AquariumFishes._instance._FishesinAquariyum2.Add(string.Empty);
+                AquariumFishes._instance._WeightOfFishesinAquariyum2.Add(0);
             }
 
         }

@@ -53,9 +53,8 @@ public class FishRotationHandler : MonoBehaviour
             yDeg += Input.GetAxis("Mouse Y") * speed * friction;
 
             fromRotation = CaughtFishHolder.transform.rotation;
-            // Passes quaternion x and y components as Euler angles, so the idle lerp eases toward
-            // that target each frame.
-            toRotation = Quaternion.Euler(CaughtFishHolder.transform.rotation.x, CaughtFishHolder.transform.rotation.y, 0);
+            // The idle lerp keeps the holder's x and y angles and eases its z angle back to 0.
+            toRotation = Quaternion.Euler(CaughtFishHolder.transform.eulerAngles.x, CaughtFishHolder.transform.eulerAngles.y, 0);
             CaughtFishHolder.transform.rotation = Quaternion.Lerp(fromRotation, toRotation, Time.deltaTime * lerpSpeed);
         }
 

@@ -72,9 +72,7 @@ public class FishingHandler : MonoBehaviour
             return;
         texts_Distance.Add(mText);
         // Adds the text only once, so handing the same HUD over twice never duplicates updates.
-        // This first value is the raw distance cast to int, while later updates show
-        // distance*2/10.
-        mText.text = ((int)fFishingDistance).ToString("f2") + " ft";
+        mText.text = ((int)(fFishingDistance*2/10)).ToString("f2") + " ft";
     }
     /// <summary>
     /// updates all distance value.
@@ -91,9 +89,7 @@ public class FishingHandler : MonoBehaviour
     public void AddLineTensionImage(Image mLineTexture)
     {
         image_LineTension = mLineTexture;
-        // Integer division: (int)(distance/2) is divided by the int 100, so the fill is 0 for any
-        // distance under 200.
-        image_LineTension.fillAmount = (int)(fFishingDistance / 2)/100;
+        image_LineTension.fillAmount = fLineTension;
     }
 
     void UpdateLineTension()

@@ -66,9 +66,6 @@ public class FishingRodHandler : MonoBehaviour {
     /// </summary>
 	public void GetReadyToThrowHook() {
         _animator_RodAnimationController.enabled = true;
-        // Registers SwapThreads as the animation callback; it is also called straight away below,
-        // so it runs now and again when the event fires.
-        transform.Find("Fishing_Rod_Animation").GetComponent<AnimationCallBackHandlers>().AttachAnimationEvent(SwapThreads);
         _animator_RodAnimationController.SetInteger(_str_RodStateParameter, 1);
         SwapThreads();
     }

@@ -54,6 +54,10 @@ public class GameHandler : MonoBehaviour {
         // Pending reminder notifications are cancelled on every launch. OnApplicationPause
         // schedules them again.
         Assets.SimpleAndroidNotifications.NotificationManager.CancelAll();
+        for (int i = 1; i <= 10; i++)
+        {
+            PlayerPrefs.SetInt("NotificationHasDoneOnDay" + i, 0);
+        }
     }
     void Start ()
     {
@@ -231,7 +235,7 @@ public class GameHandler : MonoBehaviour {
                 if (i > 7)
                 {
                     // Each slot is flagged once sent, so pausing again never schedules the same
-                    // reminder twice, even after CancelAll on launch.
+                    // reminder twice until CancelAll on launch clears the flags.
                     if (PlayerPrefs.GetInt("NotificationHasDoneOnDay" + i) == 0)
                     {
                         Assets.SimpleAndroidNotifications.NotificationManager.SendWithAppIcon(

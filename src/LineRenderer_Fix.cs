@@ -6,7 +6,7 @@ public class LineRenderer_Fix : MonoBehaviour
 {
 
     public bool loop;
-    bool changed;
+    [SerializeField] bool changed;
 
     LineRenderer lr;
 

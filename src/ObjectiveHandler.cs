@@ -137,7 +137,7 @@ public class ObjectiveHandler : UiManager
         {
             // The upper bound is exclusive for ints, so the last fish in the list is never picked.
             rnd = UnityEngine.Random.Range(0, FishGenerator._Insatnce._Environments[(int)FishingEnvironmentHandler.instance._eFishingEnvironment]._FishesList.Count-1);
-            tempGO = FishGenerator._Insatnce._Environments[(int)FishingEnvironmentHandler.instance._eFishingEnvironment]._FishesList[rnd].Fish;
+            tempGO = _Fishes[rnd];
             _Fishes[rnd] = _Fishes[i];
             _Fishes[i] = tempGO;
         }
@@ -185,9 +185,9 @@ public class ObjectiveHandler : UiManager
                         TempFishes[buttonIndex - 1].transform.localPosition = Vector3.zero;
                         buttonsList.Add(button);
                         objectivesOrderhandler._instance._ObjectiveList[(int)FishingEnvironmentHandler.instance._eFishingEnvironment]._ObjectiveNames.Add(button.GetComponent<ObjectiveType>().FishParent.transform.GetChild(0).name);
-                        // Key is environment index then fish index concatenated, e.g. environment
-                        // 2, fish 3 gives "CurrentEnvironmentObjectives23".
-                        PlayerPrefs.SetString("CurrentEnvironmentObjectives" +(int)FishingEnvironmentHandler.instance._eFishingEnvironment+i, button.GetComponent<ObjectiveType>().FishParent.transform.GetChild(0).transform.name);
+                        // Key is environment index then card position concatenated, e.g. environment
+                        // 2, card 3 gives "CurrentEnvironmentObjectives23".
+                        PlayerPrefs.SetString("CurrentEnvironmentObjectives" +(int)FishingEnvironmentHandler.instance._eFishingEnvironment+(buttonsList.Count - 1), button.GetComponent<ObjectiveType>().FishParent.transform.GetChild(0).transform.name);
                     }
 
                 }

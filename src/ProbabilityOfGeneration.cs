@@ -56,9 +56,9 @@ public class ProbabilityOfGeneration : MonoBehaviour
             _dropRarity = FishGenerator._Insatnce._Environments[_CurrentEnvironMent]._FishesList[i].MaxProbablity - FishGenerator._Insatnce._Environments[_CurrentEnvironMent]._FishesList[i].MinProbablity;
 
          
-            // The comparison uses <=, so a weight of w covers w + 1 values, which gives the first
-            // fish one extra chance; if no fish matches, _CurrentFish keeps its previous value.
-            if (RandItem <= _dropRarity)
+            // A weight of w covers w values, so a fish of weight 0 is never chosen; if no fish
+            // matches, _CurrentFish keeps its previous value.
+            if (RandItem < _dropRarity)
             {
                 _CurrentFish = FishGenerator._Insatnce._Environments[_CurrentEnvironMent]._FishesList[i].Fish;
        

@@ -64,7 +64,7 @@ public class TimerScript : MonoBehaviour
                 GamePlayScreen._Instance.HookCount.GetComponent<Text>().text = "" + PlayerPrefs.GetInt("HookCount");
                 // Seconds left over after whole hooks come off the saved countdown: 620 s away
                 // leaves 20, so a saved 250 becomes 230.
-                int TotalSecs = TotalSeconds % (60 * 5);
+                int TotalSecs = Math.Max(TotalSeconds, 0) % (60 * 5);
                 time = PlayerPrefs.GetFloat("CurrentTime") - TotalSecs;
                 StartCoundownTimer();
             }
@@ -75,6 +75,7 @@ public class TimerScript : MonoBehaviour
         if (timerText != null)
         {
             // Runs about 60 times a second, and each call subtracts Time.deltaTime.
+            CancelInvoke("UpdateTimer");
             InvokeRepeating("UpdateTimer", 0, 0.01667f);
         }
     }
@@ -98,8 +99,8 @@ public class TimerScript : MonoBehaviour
             {
                 timerText.text = "00:00";
                 // Grants one hook and restarts the five minute countdown, but only while the count
-                // is below 14.
-                if (!HasIncrementedHoookCount && PlayerPrefs.GetInt("HookCount") < 14)
+                // is below 15.
+                if (!HasIncrementedHoookCount && PlayerPrefs.GetInt("HookCount") < 15)
                 {
                     time = (60 * 5);
                     PlayerPrefs.SetInt("HookCount", PlayerPrefs.GetInt("HookCount") + 1);

@@ -7,8 +7,8 @@ using UnityEngine.UI;
 public class particleMovement : MonoBehaviour
 {
 
-    Vector2 startPosition;
-    Vector2 newPosition;
+    Vector3 startPosition;
+    Vector3 newPosition;
     [SerializeField] int speed =3;
     [SerializeField] int maxDistance = 1;
 
@@ -22,8 +22,8 @@ public class particleMovement : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // x oscillates within startPosition.x ± maxDistance, at speed radians per second; y stays
-        // at the start value.
+        // x oscillates within startPosition.x ± maxDistance, at speed radians per second; y and z
+        // stay at the start value.
         newPosition.x = startPosition.x + maxDistance * Mathf.Sin(Time.time * speed);
         transform.position = newPosition;
     }

@@ -53,6 +53,8 @@ public class FishingTests : Game
         Start();
         string shown = CastAt("Lake") + Land() + Look();
         Assert.Contains("text FishName: Largemouth Bass\ntext Weight: 4.00 lbs\ntext BestWeight: 4.00 lbs", shown);
+        // the fish's holder keeps facing the player while nobody turns it
+        Assert.True(GameObject.Find("HoldTip").transform.forward == new Vector3(0, 0, -1));
         Assert.Contains("text RecordBreak: New record!", shown);
         Assert.Equal(4.00f, PlayerPrefs.GetFloat("BestWeightLargemouth_Bass"), 2);
         Assert.Equal(new[] { true, true, true, false, false }, StarsHandler.Instance._Stars.Select(s => s.activeSelf));

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -41,8 +42,12 @@ public class PlayTests : Game
         PlayerPrefs.SetInt("CurrentLevel", 20);
         PlayerPrefs.SetInt("DeepSea", 1);
         GoFishing();
+        // the Pond's boot before its last fish gets no card, and the cards come back in their order
+        List<FishesList> pond = FishGenerator._Insatnce._Environments[0]._FishesList;
+        (pond[1], pond[2]) = (pond[2], pond[1]);
         string shown = Do("tap ObjectivesButton", "wait 1", "look");
         Assert.Equal("Bluegill,Yellow Perch", Cards(shown));
+        Assert.Equal("Bluegill,Yellow Perch", Cards(Reopen("Pond")));
         // Bluegill's count goal has no target before its first catch; Yellow Perch's weight goal is not met
         Assert.Single(shown.Split('\n'), l => l == "button GetCoins");
         shown = Do("tap GetCoins", "wait 0.5", "look");
@@ -127,5 +132,6 @@ public class PlayTests : Game
         Assert.Equal(10, Do("pause").Split('\n').Count(l => l.StartsWith("notification: ")));
         Assert.DoesNotContain("notification: ", Do("resume", "pause"));
         Assert.Contains("notifications cancelled", Start());
+        Assert.Equal(10, Do("pause").Split('\n').Count(l => l.StartsWith("notification: ")));
     }
 }

@@ -3,12 +3,13 @@ using System.Collections.Generic;
 using System.Linq;
 using CAnimationFramework.CAction;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class FishPickRuleTests : Game
 {
     [Fact]
-    public void FirstLaunchHooksTheFirstFishThenEachWeightCoversOneRollMore()
+    public void FirstLaunchHooksTheFirstFishThenEachWeightCoversItsRolls()
     {
         Start();
         List<FishesList> pond = FishGenerator._Insatnce._Environments[0]._FishesList;
@@ -17,10 +18,10 @@ public class FishPickRuleTests : Game
         (pond[2].MinProbablity, pond[2].MaxProbablity) = (5, 8);
         Assert.Equal(new[] { "Bluegill" }, Picks(200).Keys);
         PlayerPrefs.SetInt("FirstLaunchFishGeneration", 1);
-        // weights 2, 0, 3 over rolls 0..4: Bluegill takes 0..2, Old_Boot the rest
+        // weights 2, 0, 3 over rolls 0..4: Bluegill takes 0..1, Old_Boot the rest
         Dictionary<string, int> picks = Picks(1000);
         Assert.False(picks.ContainsKey("Yellow_Perch"));
-        Assert.InRange(picks["Bluegill"], 550, 650);
+        Assert.InRange(picks["Bluegill"], 350, 450);
         Assert.Equal(1000 - picks["Bluegill"], picks["Old_Boot"]);
     }
 
@@ -181,6 +182,36 @@ public class EngineRuleTests : Game
     }
 
     [Fact]
+    public void AScaleReversesToItsStartAndAnInstantColourEndsOnItsColour()
+    {
+        Start();
+        RectTransform box = (RectTransform)new GameObject("Box", typeof(RectTransform)).transform;
+        CRTScaleTo grow = CRTScaleTo.ScaleTo(box, Vector3.one * 2, 0);
+        grow.runAction();
+        grow.reverseAction().runAction();
+        Assert.Equal(Vector3.one, box.localScale);
+        Text text = box.gameObject.AddComponent<Text>();
+        CTextColorTo.ChangeColorTo(text, Color.white, 0).runAction();
+        Assert.Equal(Color.white, text.color);
+    }
+
+    [Fact]
+    public void ALocalCurveOnXMovesAlongTheParentsX()
+    {
+        Start();
+        Transform parent = new GameObject("Parent").transform;
+        parent.position = new Vector3(100, 50, 0);
+        GameObject bob = new GameObject("Bob");
+        bob.transform.SetParent(parent, false);
+        AnimationWithCurves curve = bob.AddComponent<AnimationWithCurves>();
+        curve._ModifyProperty = eProperty.PositionInX;
+        curve._ConsiderLocalAnimation = true;
+        curve._Xcurve = new AnimationCurve(new Keyframe(0, 5));
+        Do("wait 0.5");
+        Assert.Equal(new Vector3(5, 0, 0), bob.transform.localPosition);
+    }
+
+    [Fact]
     public void TheCameraZoomsInFastOutSlowlyAndOutFast()
     {
         Start();
@@ -205,10 +236,10 @@ public class EngineRuleTests : Game
     {
         Start();
         Do("tap PlayButton", "wait 1", "tap Pond", "wait 1");
-        string Away(int seconds)
+        string Away(int seconds, int hooks = 5)
         {
             Do("pause");
-            PlayerPrefs.SetInt("HookCount", 5);
+            PlayerPrefs.SetInt("HookCount", hooks);
             PlayerPrefs.SetFloat("CurrentTime", 250);
             PlayerPrefs.SetString("OfflineTimer", DateTime.Now.AddSeconds(-seconds).ToBinary().ToString());
             return Do("resume", "look");
@@ -218,5 +249,11 @@ public class EngineRuleTests : Game
         Assert.Contains("text HookCount: 8", Away(960));
         Assert.Equal(8, Pref("HookCount"));
         Assert.InRange(TimerScript.Instance.time, 185, 190);
+        // the countdown refills up to the fifteenth hook, and a cast starts it again, not a second one
+        Away(245, 14);
+        Assert.Contains("text HookCount: 15", Do("wait 6", "look"));
+        float left = TimerScript.Instance.time;
+        Do("tap CastButton", "wait 0.1", "tap CastButton", "wait 5");
+        Assert.InRange(TimerScript.Instance.time, left - 5.2f, left - 5f);
     }
 }

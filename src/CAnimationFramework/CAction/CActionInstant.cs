@@ -76,7 +76,7 @@ namespace CAnimationFramework.CAction
 
         public override CAction reverseAction()
         {
-            CRTScaleTo ret = CRTScaleTo.ScaleTo(mTargetTransform, mvFinalScale * -1.0f, _Duration);
+            CRTScaleTo ret = CRTScaleTo.ScaleTo(mTargetTransform, mvStartScale, _Duration);
             return ret;
         }
 
@@ -116,6 +116,7 @@ namespace CAnimationFramework.CAction
         {
             // The start colour is taken at run time, so an earlier colour change is picked up.
             mStartColor = _TargetText.color;
+            mColorDiff.Set(mEndColor.r - mStartColor.r, mEndColor.g - mStartColor.g, mEndColor.b - mStartColor.b, mEndColor.a - mStartColor.a);
             if(_Duration <= 0)
             {
                 this.skipAction();
@@ -125,7 +126,6 @@ namespace CAnimationFramework.CAction
                 meState = ActionState.ActionRun;
                 mfCompletion = 0.0f;
                 mfRate = 1.0f/_Duration;
-                mColorDiff.Set(mEndColor.r - mStartColor.r, mEndColor.g - mStartColor.g, mEndColor.b - mStartColor.b, mEndColor.a - mStartColor.a);
             }
         }
 
