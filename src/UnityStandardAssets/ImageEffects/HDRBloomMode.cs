@@ -3,7 +3,7 @@ namespace UnityStandardAssets.ImageEffects
     /// <summary>
     /// Auto is the first member and so the default.
     /// </summary>
-    public enum allowHDRBloomMode
+    public enum HDRBloomMode
     {
         Auto,
         On,
