@@ -348,11 +348,11 @@ public class FishCaughtPanel : UiManager
 
         // Requires HoldTip/IdleHook under the render camera; the hook is centred on X so the fish
         // sits in the middle.
-        Transform mHoldTip = _ScreenHandler._RenderCamera.transform.Find("HoldTip/IdleHook");
-        mHoldTip.parent.gameObject.SetActive(true); 
-        mHoldTip.transform.localPosition = new Vector3(0, mHoldTip.transform.localPosition.y,
-            mHoldTip.transform.localPosition.z);
-        Fish.transform.SetParent(mHoldTip);
+        Transform mIdleHook = _ScreenHandler._RenderCamera.transform.Find("HoldTip/IdleHook");
+        mIdleHook.parent.gameObject.SetActive(true); 
+        mIdleHook.transform.localPosition = new Vector3(0, mIdleHook.transform.localPosition.y,
+            mIdleHook.transform.localPosition.z);
+        Fish.transform.SetParent(mIdleHook);
         Fish.transform.localPosition = new Vector3(0, 0, 0);
   
         Fish.transform.localEulerAngles = new Vector3(0, 0, 90);

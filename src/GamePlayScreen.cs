@@ -50,7 +50,7 @@ public class GamePlayScreen : UiManager
 
     public static GamePlayScreen _Instance;
     
-    int _Temp = 0;
+    int _CollectObjectIndicator = 0;
     GameObject TempEnv = null;
     ItweenTransistion[] _ItweenTransistion;
     #endregion
@@ -105,8 +105,8 @@ public class GamePlayScreen : UiManager
     // Use this for initialization
     void Start()
     {
-        _Temp = PlayerPrefs.GetInt("CollectObjectIndicator" + (int)FishingEnvironmentHandler.instance._eFishingEnvironment);
-        if (_Temp == 1)
+        _CollectObjectIndicator = PlayerPrefs.GetInt("CollectObjectIndicator" + (int)FishingEnvironmentHandler.instance._eFishingEnvironment);
+        if (_CollectObjectIndicator == 1)
         {
             Collect.SetActive(true);
         }

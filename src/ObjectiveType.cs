@@ -45,8 +45,8 @@ public class ObjectiveType : UiManager {
         {
             // Int Range excludes the maximum, so the result is 1 to MaximumWeight - 1; a
             // MaximumWeight of 1 or less always gives 1.
-            int RandomFish = UnityEngine.Random.Range(1, (int)_Fish.GetComponent<fishObjective>().MaximumWeight);
-            PlayerPrefs.SetInt("CurrentMaxweight" + (int)_Fish.GetComponent<fishObjective>()._FishObjectiveEnvironment + _Fish.name, RandomFish);
+            int RandomMaxWeight = UnityEngine.Random.Range(1, (int)_Fish.GetComponent<fishObjective>().MaximumWeight);
+            PlayerPrefs.SetInt("CurrentMaxweight" + (int)_Fish.GetComponent<fishObjective>()._FishObjectiveEnvironment + _Fish.name, RandomMaxWeight);
             PlayerPrefs.SetInt("CurrentMaxweightFirstLaunch" + (int)_Fish.GetComponent<fishObjective>()._FishObjectiveEnvironment + _Fish.name, 1);
         }
         if (PlayerPrefs.GetInt("CurrentMaxCoinsValueFirstLaunch" + (int)_Fish.GetComponent<fishObjective>()._FishObjectiveEnvironment + _Fish.name) == 0)

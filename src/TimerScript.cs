@@ -64,8 +64,8 @@ public class TimerScript : MonoBehaviour
                 GamePlayScreen._Instance.HookCount.GetComponent<Text>().text = "" + PlayerPrefs.GetInt("HookCount");
                 // Seconds left over after whole hooks come off the saved countdown: 620 s away
                 // leaves 20, so a saved 250 becomes 230.
-                int TotalSecs = Math.Max(TotalSeconds, 0) % (60 * 5);
-                time = PlayerPrefs.GetFloat("CurrentTime") - TotalSecs;
+                int LeftoverSecs = Math.Max(TotalSeconds, 0) % (60 * 5);
+                time = PlayerPrefs.GetFloat("CurrentTime") - LeftoverSecs;
                 StartCoundownTimer();
             }
         }
