@@ -95,8 +95,6 @@ public class CastRegionSelection : MonoBehaviour
     {
         float mSlope = ((finalYValue - initYValue) / (finalXValue - initXValue));
 
-        float mCalculatedYValue = ((mSlope) * (CurrentXValue - initXValue) + initYValue);
-
-        return mCalculatedYValue;
+        return ((mSlope) * (CurrentXValue - initXValue) + initYValue);
     }
 }

@@ -36,7 +36,7 @@ public class FishBookHandler : MonoBehaviour
 		{
 			if (FishGenerator._Insatnce._Environments [FishEnvironMentId]._FishesList [i].Fish2d != null)
 			{
-				GameObject button = (GameObject) Instantiate (buttonPrefab);
+				GameObject button = Instantiate (buttonPrefab);
 				button.transform.SetParent (panelToAttachButtonsTo, false);
 
 				int CurrentFish = i + 1;

@@ -126,7 +126,7 @@ public class FishCaughtPanel : UiManager
     /// </summary>
     void GenerateCoins()
     {
-        GameObject Tempcoin = Instantiate(Coin, ReleaseBtn.transform.position, Quaternion.identity) as GameObject;
+        GameObject Tempcoin = Instantiate(Coin, ReleaseBtn.transform.position, Quaternion.identity);
         // Requires an object named CoinsHolder in the scene; the local position is set after
         // parenting so it is relative to that holder.
         Tempcoin.transform.SetParent(GameObject.Find("CoinsHolder").transform);
@@ -342,7 +342,7 @@ public class FishCaughtPanel : UiManager
 		return;
 		
 		// A copy is shown so the live fish object in FishingHandler is left unchanged.
-		Fish = GameObject.Instantiate( lNewFish ) as GameObject;
+		Fish = GameObject.Instantiate( lNewFish );
 
         Fish.name = lNewFish.name;
 

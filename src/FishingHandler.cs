@@ -280,8 +280,7 @@ public class FishingHandler : MonoBehaviour
         _FishingDistance = Vector3.Distance(mHookCurrentPosition, m_FishingTargetPos);
 
         //line tension calculation
-        float mLineTension = 1.0f - fFishingDistance*(2)/1000;
-        _LineTension = mLineTension;
+        _LineTension = 1.0f - fFishingDistance*(2)/1000;
 
         //fish strenght calculation
         if (sFishGenerator.GetCurrentFishHandler().GetComponent<FishHandler>()._FishType == eFishType.Fish)
@@ -358,8 +357,7 @@ public class FishingHandler : MonoBehaviour
 
             mTargetHookController.position = mHookCurrentPosition;
             _FishingDistance = Vector3.Distance(mHookCurrentPosition, m_FishingTargetPos);
-            float mLineTension = 1.0f - fFishingDistance *(2)/ 1000;
-            _LineTension = mLineTension;
+            _LineTension = 1.0f - fFishingDistance *(2)/ 1000;
         }
         else
         {

@@ -38,8 +38,7 @@ public class MapSelectionScreenManager : UiManager
 		// Progress bar fills over 12 caught fish; 6 fish gives 6 / 12 = 0.5. The count is read as
 		// a float so the division is not truncated to 0.
 		float _Count = PlayerPrefs.GetInt ("CaughtFishes");
-		float _TempCount = _Count / 12;
-		_slider.value = _TempCount;
+		_slider.value = _Count / 12;
 		// Child 2 of each spot button is hidden once the level that opens that spot is reached.
 		if (PlayerPrefs.GetInt ("CurrentLevel") >= 5) 
 		{

@@ -1,7 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using System.Runtime.CompilerServices;
-using CAnimationFramework.CAction;
 
 namespace CAnimationFramework.CAction
 {
@@ -76,8 +74,7 @@ namespace CAnimationFramework.CAction
 
         public override CAction reverseAction()
         {
-            CRTScaleTo ret = CRTScaleTo.ScaleTo(mTargetTransform, mvStartScale, _Duration);
-            return ret;
+            return CRTScaleTo.ScaleTo(mTargetTransform, mvStartScale, _Duration);
         }
 
     }
