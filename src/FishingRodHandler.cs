@@ -66,7 +66,7 @@ public class FishingRodHandler : MonoBehaviour {
     /// </summary>
 	public void GetReadyToThrowHook() {
         _animator_RodAnimationController.enabled = true;
-        _animator_RodAnimationController.SetInteger(_str_RodStateParameter, 1);
+        _animator_RodAnimationController.SetInteger(_str_RodStateParameter, (int)eFishingRodState.ReadyToThrow);
         SwapThreads();
     }
 
@@ -93,7 +93,7 @@ public class FishingRodHandler : MonoBehaviour {
     public IEnumerator ThrowHook() {
 		_animator_RodAnimationController.speed = 1;
 		_FishingRodState = eFishingRodState.Throwing;
-		_animator_RodAnimationController.SetInteger(_str_RodStateParameter, 2);
+		_animator_RodAnimationController.SetInteger(_str_RodStateParameter, (int)eFishingRodState.Throwing);
 		
 		_FlyingHook.GetChild(0).transform.gameObject.SetActive(false);
         HookRenderer.GetComponent<MeshRenderer>().enabled = false;

@@ -36,22 +36,22 @@ public class fishObjective : MonoBehaviour
         // the serialized field unchanged.
         switch (_CurrenFishEnv)
         {
-            case 0:
+            case (int)FishingEnvironmentHandler.eFishingEnvironment.Pond:
                 _FishObjectiveEnvironment = FishObjectiveEnvironment.fishobjenv1;
                 break;
 
-            case 1:
+            case (int)FishingEnvironmentHandler.eFishingEnvironment.Lake:
                 _FishObjectiveEnvironment = FishObjectiveEnvironment.fishobjenv2;
                 break;
 
-            case 2:
+            case (int)FishingEnvironmentHandler.eFishingEnvironment.River:
                 _FishObjectiveEnvironment = FishObjectiveEnvironment.fishobjenv3;
                 break;
-            case 3:
+            case (int)FishingEnvironmentHandler.eFishingEnvironment.Beach:
                 _FishObjectiveEnvironment = FishObjectiveEnvironment.fishobjenv4;
                 break;
 
-            case 4:
+            case (int)FishingEnvironmentHandler.eFishingEnvironment.DeepSea:
                 _FishObjectiveEnvironment = FishObjectiveEnvironment.fishobjenv5;
                 break;
         }
